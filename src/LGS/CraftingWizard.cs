@@ -43,6 +43,7 @@ namespace LGS
         public Guid PluginId => _pluginId;
         public string PluginKey => _pluginKey;
         public GameId Game => GameId.DDONA;
+        internal string DataPath => _dataPath;
 
         public CraftingWizardPlugin()
         {

@@ -14,6 +14,7 @@ using Newtonsoft.Json.Converters;
 namespace LgsUpdater
 {
     using VoK.Sdk.Ddo.Enums;
+    using CraftingDevice = LGS.CraftingDevice;
 
     public class TreasureItem
     {
