@@ -33,8 +33,6 @@ namespace LGS
     {
         internal const string DataFileName = "LGS.json";
 
-        private readonly CraftingWizardPlugin _plugin;
-        private readonly IDdoGameDataProvider _dataProvider;
         internal readonly CraftingWizardData Data;
 
         internal readonly ColorComboBox DeviceBox = new ColorComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name", Width = 200 };
@@ -46,8 +44,6 @@ namespace LGS
 
         public CraftingWizardForm(CraftingWizardPlugin plugin, IDdoGameDataProvider dataProvider)
         {
-            _plugin = plugin;
-            _dataProvider = dataProvider;
             Data = JsonConvert.DeserializeObject<CraftingWizardData>(File.ReadAllText(Path.Combine(plugin.DataPath, DataFileName)));
 
             // The file's slots are added again through AddCraftingSlot, so each device keeps at
@@ -101,6 +97,8 @@ namespace LGS
 
         private CraftingDevice Device => DeviceBox.SelectedItem as CraftingDevice;
 
+        private IEnumerable<CraftingSlot> Slots => Device?.CraftingSlots ?? Enumerable.Empty<CraftingSlot>();
+
         private bool Matches(CraftingEffect effect)
         {
             FilterItem filter = (FilterItem)FilterBox.SelectedItem;
@@ -121,7 +119,7 @@ namespace LGS
         private void ShowSlots()
         {
             SlotPanel.Controls.Clear();
-            foreach (CraftingSlot slot in Device?.CraftingSlots ?? new List<CraftingSlot>())
+            foreach (CraftingSlot slot in Slots)
             {
                 ColorComboBox box = new ColorComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
                 foreach (CraftingEffect effect in Data.Effects.Where(e => e.Parent == slot.Name && Matches(e)))
@@ -150,7 +148,7 @@ namespace LGS
         {
             List<string> lines = new List<string>();
             IngredientTree.Nodes.Clear();
-            foreach (CraftingSlot slot in Device?.CraftingSlots ?? new List<CraftingSlot>())
+            foreach (CraftingSlot slot in Slots)
             {
                 CraftingEffect effect = (slot.Item as CraftingEffectItem)?.Effect;
                 if (effect == null)

@@ -17,10 +17,12 @@ namespace LGS.Tests
     {
         private class GameDataProvider : IDdoGameDataProvider { }
 
+        private static readonly string DataFolder = Path.GetDirectoryName(typeof(PluginTests).Assembly.Location);
+
         private static CraftingWizardPlugin StartPlugin()
         {
             CraftingWizardPlugin plugin = new CraftingWizardPlugin();
-            plugin.Initialize(new GameDataProvider(), Path.GetDirectoryName(typeof(PluginTests).Assembly.Location));
+            plugin.Initialize(new GameDataProvider(), DataFolder);
             return plugin;
         }
 
@@ -38,7 +40,7 @@ namespace LGS.Tests
             Assert.NotEqual(plugin.PluginKey, new CraftingWizardPlugin().PluginKey);
             Assert.Null(plugin.GetPluginUI());
 
-            plugin.Initialize(new GameDataProvider(), Path.GetDirectoryName(typeof(PluginTests).Assembly.Location));
+            plugin.Initialize(new GameDataProvider(), DataFolder);
             var ui = plugin.GetPluginUI();
             Form form = (Form)ui.UserInterfaceForm;
             Assert.Equal(16, ui.ToolbarImage.Width);
