@@ -103,7 +103,7 @@ namespace LGS
 #pragma warning disable CS8602
         public static string Decrypt(string payload, string password)
         {
-            byte[] ak = Encoding.UTF8.GetBytes(_initVector);
+            byte[] initVectorBytes = Encoding.UTF8.GetBytes(_initVector);
             byte[] encrypted = Convert.FromBase64String(payload);
 
             // The key comes from the password with no salt, so the same password always gives the
@@ -114,36 +114,35 @@ namespace LGS
             alg.Mode = CipherMode.CBC;
 
             // The UTF-8 bytes of the fixed string are the CBC initialization vector.
-            ICryptoTransform decryptor = alg.CreateDecryptor(key, ak);
+            ICryptoTransform decryptor = alg.CreateDecryptor(key, initVectorBytes);
 
             MemoryStream msDecrypt = new MemoryStream(encrypted);
             CryptoStream csDecrypt = new CryptoStream(msDecrypt, decryptor, CryptoStreamMode.Read);
             // CBC plaintext is never longer than its ciphertext, so a buffer of the ciphertext's
             // length always holds it.
-            byte[] as2 = new byte[encrypted.Length];
+            byte[] decrypted = new byte[encrypted.Length];
 
-            int num2 = 0;
+            int totalRead = 0;
 
             // Read can return fewer bytes than asked for, so the loop runs until the buffer is
-            // full or Read returns 0 at the end of the stream; num2 counts the bytes filled.
-            while (num2 < as2.Length)
+            // full or Read returns 0 at the end of the stream; totalRead counts the bytes filled.
+            while (totalRead < decrypted.Length)
             {
-                int num = 0;
-                num = csDecrypt.Read(as2, num2, as2.Length - num2);
+                int bytesRead = csDecrypt.Read(decrypted, totalRead, decrypted.Length - totalRead);
 
-                if (num == 0)
+                if (bytesRead == 0)
                 {
                     break;
                 }
-                num2 += num;
+                totalRead += bytesRead;
             }
 
             msDecrypt.Close();
             csDecrypt.Close();
 
-            // Only the num2 bytes actually read are decoded, which drops the unused tail of the
+            // Only the totalRead bytes actually read are decoded, which drops the unused tail of the
             // buffer.
-            return Encoding.UTF8.GetString(as2, 0, num2);
+            return Encoding.UTF8.GetString(decrypted, 0, totalRead);
         }
 #pragma warning restore
     }
