@@ -197,7 +197,7 @@ namespace LgsUpdater
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
             // Writes lowercase hex with a 0x prefix; for example 255 becomes "0xff".
-            writer.WriteValue((string)($"0x{value:x}"));
+            writer.WriteValue($"0x{value:x}");
         }
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
